@@ -4,23 +4,16 @@
 using System;
 using UnityEngine;
 
-static class Program {
+public static class Program {
 	static int Main(string[] args) {
 		Func<string> show;
-		if (args.Length == 1 && args[0] == "title") {
-			var light = new GameObject("light").transform;
-			var title = new GameObject("title").AddComponent<TitleScript>();
-			(title.light, title.select, title.change) = (light, Clip("select"), Clip("change"));
+		if (args is ["title"]) {
+			var light = Title().light;
 			show = () => $"light at {light.position.y:0.####}";
-		} else if (args.Length == 1 && args[0] == "crawl") {
-			var player = new GameObject("player");
-			player.AddComponent<Camera>();
-			var game = new GameObject("game").AddComponent<InGame>();
-			(game.level, game.playercam, game.sfx_bed, game.sfx_monster) = (new GameObject("level"), player, Clip("bed"), Clip("monster"));
-			(game.wallprefab, game.floorprefab) = (new GameObject("wall"), new GameObject("floor"));
-			(game.coffinprefab, game.opencoffinprefab, game.monsterprefab) = (Billboard("coffin"), Billboard("open coffin"), Billboard("monster"));
+		} else if (args is ["crawl"]) {
+			var player = Crawl().playercam.transform;
 			show = () => {
-				Vector3 cell = player.transform.localPosition, ahead = player.transform.localRotation * new Vector3(0, 0, 1);
+				Vector3 cell = player.localPosition, ahead = player.localRotation * new Vector3(0, 0, 1);
 				var facing = Math.Abs(ahead.z) > Math.Abs(ahead.x) ? (ahead.z > 0 ? "east" : "west") : (ahead.x > 0 ? "south" : "north");
 				return $"row {Math.Round(cell.x)} column {Math.Round(cell.z)} facing {facing}";
 			};
@@ -41,6 +34,23 @@ static class Program {
 			Console.WriteLine(Engine.quitAsked ? "quit" : show());
 		}
 		return 0;
+	}
+
+	// The title scene: a light and the menu's script.
+	public static TitleScript Title() {
+		var title = new GameObject("title").AddComponent<TitleScript>();
+		(title.light, title.select, title.change) = (new GameObject("light").transform, Clip("select"), Clip("change"));
+		return title;
+	}
+
+	// The crawl's scene: a level, the player's camera, blank prefabs, and the game wired to them.
+	public static InGame Crawl() {
+		var game = new GameObject("game").AddComponent<InGame>();
+		(game.level, game.playercam, game.sfx_bed, game.sfx_monster) = (new GameObject("level"), new GameObject("player"), Clip("bed"), Clip("monster"));
+		game.playercam.AddComponent<Camera>();
+		(game.wallprefab, game.floorprefab) = (new GameObject("wall"), new GameObject("floor"));
+		(game.coffinprefab, game.opencoffinprefab, game.monsterprefab) = (Billboard("coffin"), Billboard("open coffin"), Billboard("monster"));
+		return game;
 	}
 
 	static AudioClip Clip(string name) => new AudioClip { name = name };

@@ -245,6 +245,8 @@ namespace UnityEngine {
 			Input.axes.Clear();
 			Application.next = null;
 			Application.loadedLevelName = "";
+			Screen.showCursor = true;
+			RenderSettings.fog = false;
 		}
 
 		internal static void Send(Component c, string message, object value) {

@@ -9,16 +9,24 @@ public abstract class Host {
 	protected Host() => Engine.Reset();
 
 	protected static void Run(float seconds) {
-		for (float t = 0; t < seconds; t += 0.02f) Engine.Frame(0.02f);
+		for (var frames = System.Math.Round(seconds * 50); frames > 0; frames--) Engine.Frame(0.02f);
 	}
 
 	// Holds the buttons for one frame, then lets go for half a second.
-	protected static void Press(params string[] buttons) {
-		Engine.Hold(buttons);
-		Engine.Frame(0.02f);
-		Engine.Hold();
-		Run(0.5f);
+	protected static void Press(string button, int times = 1) {
+		for (; times > 0; times--) {
+			Engine.Hold(button);
+			Engine.Frame(0.02f);
+			Engine.Hold();
+			Run(0.5f);
+		}
 	}
 
 	protected static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
+
+	protected static void Near(Vector3 expected, Vector3 actual) {
+		Assert.Equal(expected.x, actual.x, 3);
+		Assert.Equal(expected.y, actual.y, 3);
+		Assert.Equal(expected.z, actual.z, 3);
+	}
 }

@@ -5,11 +5,7 @@ using Xunit;
 public class TitleTests : Host {
 	readonly Transform light;
 
-	public TitleTests() {
-		light = new GameObject("light").transform;
-		var title = Add<TitleScript>("title");
-		(title.light, title.select, title.change) = (light, new AudioClip { name = "select" }, new AudioClip { name = "change" });
-	}
+	public TitleTests() => light = Program.Title().light;
 
 	static string[] Played() => Engine.played.Select(c => c.name).ToArray();
 
@@ -29,5 +25,16 @@ public class TitleTests : Host {
 		Assert.Equal(new[] { "change", "select" }, Played());
 		Assert.True(Engine.quitAsked);
 		Assert.Equal("", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void APressOnTheSelectedItemDoesNothing() {
+		Press("up");
+		Assert.Empty(Played());
+		Assert.Equal(0, light.position.y);
+		Press("down", 2);
+		Press("up");
+		Assert.Equal(new[] { "change", "change" }, Played());
+		Assert.Equal(-1.1728f, light.position.y, 3);
 	}
 }
