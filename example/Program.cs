@@ -24,16 +24,21 @@ public static class Program {
 		Engine.Frame(0.02f);
 		for (string line; !Engine.quitAsked && (line = Console.ReadLine()) != null;) {
 			var level = Application.loadedLevelName;
-			Engine.Hold(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-			Engine.Frame(0.02f);
-			Engine.Hold();
-			for (int i = 0; i < 25; i++) Engine.Frame(0.02f);
+			Press(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
 			Engine.played.ForEach(clip => Console.WriteLine("clip " + clip.name));
 			Engine.played.Clear();
 			if (Application.loadedLevelName != level) Console.WriteLine("level " + Application.loadedLevelName);
 			Console.WriteLine(Engine.quitAsked ? "quit" : show());
 		}
 		return 0;
+	}
+
+	// Holds the buttons for one frame, then lets go for half a second.
+	public static void Press(params string[] buttons) {
+		Engine.Hold(buttons);
+		Engine.Frame(0.02f);
+		Engine.Hold();
+		for (int i = 0; i < 25; i++) Engine.Frame(0.02f);
 	}
 
 	// The title scene: a light and the menu's script.

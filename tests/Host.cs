@@ -12,14 +12,8 @@ public abstract class Host {
 		for (var frames = System.Math.Round(seconds * 50); frames > 0; frames--) Engine.Frame(0.02f);
 	}
 
-	// Holds the buttons for one frame, then lets go for half a second.
 	protected static void Press(string button, int times = 1) {
-		for (; times > 0; times--) {
-			Engine.Hold(button);
-			Engine.Frame(0.02f);
-			Engine.Hold();
-			Run(0.5f);
-		}
+		for (; times > 0; times--) Program.Press(button);
 	}
 
 	protected static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
