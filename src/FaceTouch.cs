@@ -26,11 +26,11 @@ public class FaceTouch : MonoBehaviour {
 
 	void SetOpen()
 	{
-		var time=amount/this.time;
+		var t=amount/time;
 		var sclbuff=lipmouth.transform.localScale;
 		// t is 0..1, so the mouth grows from 1x to openamount x. For example, with openamount 3
 		// and t 0.5 the scale is 2x.
-		sclbuff.y=openness*(1+time*(openamount-1));
+		sclbuff.y=openness*(1+t*(openamount-1));
 		lipmouth.transform.localScale=sclbuff;
 
 		// The lips move apart by half the mouth height each, keeping them at its edges.
