@@ -13,7 +13,7 @@ public static class Program {
 		} else if (args is ["crawl"]) {
 			var player = Crawl().playercam.transform;
 			show = () => {
-				Vector3 cell = player.localPosition, ahead = player.localRotation * new Vector3(0, 0, 1);
+				Vector3 cell = player.localPosition, ahead = player.localRotation * Vector3.forward;
 				var facing = Math.Abs(ahead.z) > Math.Abs(ahead.x) ? (ahead.z > 0 ? "east" : "west") : (ahead.x > 0 ? "south" : "north");
 				return $"row {Math.Round(cell.x)} column {Math.Round(cell.z)} facing {facing}";
 			};

@@ -163,16 +163,16 @@ public class InGame : MonoBehaviour {
 		switch(pdir)
 		{
 		case 0:
-			nrot=Quaternion.LookRotation(new Vector3(0, 0, 1));
+			nrot=Quaternion.LookRotation(Vector3.forward);
 			break;
 		case 1:
-			nrot=Quaternion.LookRotation(new Vector3(0, 0, -1));
+			nrot=Quaternion.LookRotation(Vector3.back);
 			break;
 		case 2:
-			nrot=Quaternion.LookRotation(new Vector3(-1, 0, 0));
+			nrot=Quaternion.LookRotation(Vector3.left);
 			break;
 		case 3:
-			nrot=Quaternion.LookRotation(new Vector3(1, 0, 0));
+			nrot=Quaternion.LookRotation(Vector3.right);
 			break;
 		}
 

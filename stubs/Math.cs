@@ -10,6 +10,7 @@ namespace UnityEngine {
 		internal Numerics.Vector3 N => new Numerics.Vector3(x, y, z);
 		public static readonly Vector3 zero = new Vector3(0, 0, 0), one = new Vector3(1, 1, 1);
 		public static readonly Vector3 up = new Vector3(0, 1, 0), back = new Vector3(0, 0, -1);
+		public static readonly Vector3 forward = new Vector3(0, 0, 1), left = new Vector3(-1, 0, 0), right = new Vector3(1, 0, 0);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.N + b.N);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.N - b.N);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.N * d);
@@ -45,7 +46,7 @@ namespace UnityEngine {
 
 		// The angles that Euler takes, each read back in 0..360.
 		internal Vector3 EulerAngles() {
-			Vector3 f = this * new Vector3(0, 0, 1), r = this * new Vector3(1, 0, 0), u = this * Vector3.up;
+			Vector3 f = this * Vector3.forward, r = this * Vector3.right, u = this * Vector3.up;
 			return new Vector3(Angle(System.Math.Asin(Mathf.Clamp(-f.y, -1, 1))), Angle(System.Math.Atan2(f.x, f.z)), Angle(System.Math.Atan2(r.y, u.y)));
 		}
 

@@ -13,7 +13,7 @@ public class CrawlTests : Host {
 	}
 
 	string Where() {
-		Vector3 cell = player.transform.localPosition, ahead = player.transform.localRotation * new Vector3(0, 0, 1);
+		Vector3 cell = player.transform.localPosition, ahead = player.transform.localRotation * Vector3.forward;
 		return $"{Math.Round(cell.x)},{Math.Round(cell.z)} facing {Math.Round(ahead.x)},{Math.Round(ahead.z)}";
 	}
 

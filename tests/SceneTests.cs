@@ -108,9 +108,9 @@ public class SceneTests : Host {
 		look.target = new GameObject("target").transform;
 		look.target.position = new Vector3(3, 0, 4);
 		Engine.Frame(0.02f);
-		Near(camera.rotation * Vector3.back, board.rotation * new Vector3(0, 0, 1));
+		Near(camera.rotation * Vector3.back, board.rotation * Vector3.forward);
 		Near(camera.rotation * Vector3.up, board.rotation * Vector3.up);
-		Near(new Vector3(0.6f, 0, 0.8f), look.transform.rotation * new Vector3(0, 0, 1));
+		Near(new Vector3(0.6f, 0, 0.8f), look.transform.rotation * Vector3.forward);
 	}
 
 	class FogProbe : MonoBehaviour {
